@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -14,6 +13,12 @@ using System.Xml.Serialization;
 
 namespace CombinedPrototypes
 {
+    // mCurrentLevel holds one of these; it starts at 0, the title screen.
+    public enum GameState { start, lv1, lv2, lv3, lv1Trans, lv2Trans, lv3Trans, tutorial, end }
+
+    // The modes in the title screen's cursor order, as SplashScreen.getGameMode returns them.
+    public enum mode { practice, regular, hardcore }
+
     public class Game1 : XNACS1Base
     {
         private float mWidthOffset = 1.53125f; //width of hallways compared to visible space

@@ -57,7 +57,7 @@ namespace CombinedPrototypes
             mPointTwo = pntTwo;
             mPointThree = pntThree;
 
-            Color = Microsoft.Xna.Framework.Graphics.Color.Black;
+            Color = Color.Black;
             Center = new Vector2(mPointOne.X, mPointOne.Y);
 
             ShouldTravel = true;
@@ -90,7 +90,7 @@ namespace CombinedPrototypes
 
         public HomingAlien(Vector2 position)
         {
-            Color = Microsoft.Xna.Framework.Graphics.Color.Black;
+            Color = Color.Black;
             Center = position;
 
             ShouldTravel = true;
@@ -306,7 +306,7 @@ namespace CombinedPrototypes
         // Patrol : Continuous moving between Points 1-2-3
         public void UpdateMovingToOneState(float distToTarget)
         {
-            Color = Microsoft.Xna.Framework.Graphics.Color.Black;
+            Color = Color.Black;
             mLifeTimer = 100;
 
             // A point counts as reached within 1 unit; a speed over 2 per update could jump past
@@ -321,7 +321,7 @@ namespace CombinedPrototypes
 
         public void UpdateMovingToTwoState(float distToTarget)
         {
-            Color = Microsoft.Xna.Framework.Graphics.Color.Black;
+            Color = Color.Black;
             mLifeTimer = 100;
 
             if (distToTarget < 1.0f)
@@ -334,7 +334,7 @@ namespace CombinedPrototypes
 
         public void UpdateMovingToThreeState(float distToTarget)
         {
-            Color = Microsoft.Xna.Framework.Graphics.Color.Black;
+            Color = Color.Black;
             mLifeTimer = 100;
 
             if (distToTarget < 1.0f)

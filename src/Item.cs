@@ -16,7 +16,7 @@ namespace CombinedPrototypes
             Center = position;
             Height = height;
             Width = width;
-            Color = Microsoft.Xna.Framework.Graphics.Color.Black;
+            Color = Color.Black;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 namespace CombinedPrototypes
 {
-#if WINDOWS || XBOX
     static class Program
     {
         static void Main(string[] args)
@@ -11,5 +10,4 @@ namespace CombinedPrototypes
             }
         }
     }
-#endif
 }
