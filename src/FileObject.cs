@@ -21,7 +21,7 @@ namespace CombinedPrototypes
         public FileObject(Vector2 center, String fileName)
         {
             Center = center;
-            // Drops the first 9 characters, which is the length of the ".\Levels\" prefix that
+            // Drops the first 9 characters, which is the length of the "./Levels/" prefix that
             // LoadFile passes in, so the stored name is relative to that folder. A shorter path
             // throws.
             mFileName = fileName.Remove(0, 9);

@@ -88,7 +88,7 @@ namespace CombinedPrototypes
 
             // FILENAME is reused for each level's XML. Its path is relative to the working
             // directory, three folders up, so it depends on where the program is started.
-            FILENAME = "..\\..\\..\\level99.xml";
+            FILENAME = "../../../level99.xml";
 
             //Background
             mLevel99.AddBackground(center, 100f, World.WorldMax.Y, "background", 1);
@@ -191,7 +191,7 @@ namespace CombinedPrototypes
             extraRoom = new Vector2(World.WorldMin.X - World.WorldMax.X * 2, World.WorldMax.Y * 2.5f);
             mLevel1 = new Level(new Vector2(8f, 13f), extraRoom); //hero center, extra room pos
 
-            FILENAME = "..\\..\\..\\level1.xml";
+            FILENAME = "../../../level1.xml";
 
             //Background
             mLevel1.AddBackground(center , 100f, World.WorldMax.Y, "background", 1);
@@ -324,7 +324,7 @@ namespace CombinedPrototypes
 
             //begin level 2
 
-            FILENAME = "..\\..\\..\\level2.xml";
+            FILENAME = "../../../level2.xml";
 
             // Level 2 starts the hero at (94, center.Y), near the right edge of the first view,
             // unlike the other levels, which start at (8, 13). Its extra room is at (center.X, 3 ×
@@ -448,7 +448,7 @@ namespace CombinedPrototypes
             PlayBackgroundAudio("Level2_OxyDowntown", 1f);
 
 
-            FILENAME = "..\\..\\..\\level3.xml";
+            FILENAME = "../../../level3.xml";
 
             //Level 3
             extraRoom = new Vector2(World.WorldMin.X - World.WorldMax.X, World.WorldMax.Y * 0.5f);

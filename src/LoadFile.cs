@@ -153,7 +153,7 @@ namespace CombinedPrototypes
 
             // The search uses a relative path, so it depends on the working directory. It finds
             // only files that sit directly in Levels.
-            files = Directory.GetFiles(".\\Levels\\", "*.xml");
+            files = Directory.GetFiles("./Levels/", "*.xml");
 
             mFiles.UpdateList(files);
 
