@@ -1,3 +1,4 @@
+using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -29,6 +30,9 @@ namespace CombinedPrototypes.Tests
         {
             TestGame game = new TestGame();
             game.ChooseMode(0);
+            game.Frame();
+            game.Press(Keys.B);
+            Assert.False(XNACS1Base.World.Paused);
             XNACS1Rectangle pause = game.Field<XNACS1Rectangle>("mPause");
 
             game.Press(Keys.Enter);
@@ -43,6 +47,45 @@ namespace CombinedPrototypes.Tests
             Assert.False(pause.IsInAutoDrawSet());
             game.Hold(10, Keys.Up);
             Assert.Equal(frozen.Y + 6.5f, game.Hero.CenterY, 3);
+        }
+
+        [Fact]
+        public void EachGoalLeadsThroughItsScreenToTheNext()
+        {
+            TestGame game = new TestGame();
+            Assert.Equal("", XNACS1Base.TopStatus);
+
+            game.ChooseMode(0);
+            game.Frame();
+            game.ReachGoal("mLevel99");
+            Assert.Equal(GameState.end, game.State);
+            game.Frame();
+            Assert.True(game.Field<XNACS1Rectangle>("mLevel99Trans").IsInAutoDrawSet());
+            game.Press(Keys.Enter);
+            Assert.Equal(GameState.start, game.State);
+
+            game.ChooseMode(1);
+            string[] levels = { "mLevel1", "mLevel2", "mLevel3" };
+            GameState[] screens = { GameState.lv1Trans, GameState.lv2Trans, GameState.lv3Trans };
+            GameState[] next = { GameState.lv2, GameState.lv3, GameState.start };
+            for (int i = 0; i < 3; i++)
+            {
+                game.Frame();
+                Assert.True(game.Level(levels[i]).LevelStarted());
+                game.ReachGoal(levels[i]);
+                Assert.Equal(screens[i], game.State);
+                game.Frame();
+                Assert.True(game.Field<XNACS1Rectangle>(levels[i] + "Trans").IsInAutoDrawSet());
+                game.Press(Keys.Enter);
+                Assert.Equal(next[i], game.State);
+            }
+        }
+
+        [Fact]
+        public void AMissingLevelFileIsReported()
+        {
+            new TestGame(Path.GetTempPath());
+            Assert.StartsWith("Couldn't find file: ../../../level", XNACS1Base.TopStatus);
         }
     }
 }

@@ -15,15 +15,17 @@ namespace CombinedPrototypes.Tests
     /// </summary>
     public class TestGame : Game1
     {
-        public TestGame()
+        /// <summary>Started from the game's own output folder, or from the folder given.</summary>
+        public TestGame(string folder = null)
         {
             // Game1 finds its level files three folders up from where it is started, which is
             // src/ when started from the game's own output folder.
             string output = AppContext.BaseDirectory;
             string repository = Path.GetFullPath(Path.Combine(output, "..", "..", "..", "..", ".."));
             string fromProject = Path.GetRelativePath(Path.Combine(repository, "tests", "CombinedPrototypes.Tests"), output);
-            Directory.SetCurrentDirectory(Path.Combine(repository, "src", fromProject));
+            Directory.SetCurrentDirectory(folder ?? Path.Combine(repository, "src", fromProject));
             XNACS1Base.World.Paused = false;
+            EchoToTopStatus("");
             GamePad.Update(new KeyboardState(), new GamePadState());
             InitializeWorld();
         }
@@ -49,6 +51,19 @@ namespace CombinedPrototypes.Tests
         public T Field<T>(string name)
         {
             return (T)typeof(Game1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
+        }
+
+        public Level Level(string name)
+        {
+            return Field<Level>(name);
+        }
+
+        /// <summary>Puts the hero on the goal of the level given and plays a frame.</summary>
+        public void ReachGoal(string level)
+        {
+            Item goal = (Item)typeof(Level).GetField("mGoal", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Level(level));
+            Hero.Center = goal.Center;
+            Frame();
         }
 
         public GameState State { get { return (GameState)Field<int>("mCurrentLevel"); } }
