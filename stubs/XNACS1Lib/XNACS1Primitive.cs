@@ -109,8 +109,8 @@ namespace XNACS1Lib
             return mDrawNode != null;
         }
 
-        /// <summary>Half the width and height of the box around the shape.</summary>
-        internal virtual Vector2 HalfExtents
+        /// <summary>Half the width and height of the box around the shape, rotation included.</summary>
+        private Vector2 HalfExtents
         {
             get
             {
@@ -121,13 +121,24 @@ namespace XNACS1Lib
         }
 
         /// <summary>
-        /// True when the boxes around the two shapes overlap or touch; the callers refine it.
-        /// A shape pushed out of another is left touching it, so touching counts, within float
-        /// rounding.
+        /// True when the two shapes overlap or touch, a rectangle taken as the box around it; the
+        /// callers refine it. A shape pushed out of another is left touching it, so touching
+        /// counts, within float rounding.
         /// </summary>
         public bool Collided(XNACS1Primitive other)
         {
             const float touching = 0.001f;
+            XNACS1Circle circle = this as XNACS1Circle, otherCircle = other as XNACS1Circle;
+            if (circle != null && otherCircle != null)
+                return Vector2.Distance(Center, other.Center) <= circle.Radius + otherCircle.Radius + touching;
+            if (circle != null || otherCircle != null)
+            {
+                XNACS1Circle round = circle ?? otherCircle;
+                XNACS1Primitive box = circle != null ? other : this;
+                Vector2 offset = round.Center - box.Center;
+                Vector2 closest = Vector2.Clamp(offset, -box.HalfExtents, box.HalfExtents);
+                return Vector2.Distance(offset, closest) <= round.Radius + touching;
+            }
             Vector2 reach = HalfExtents + other.HalfExtents;
             return Math.Abs(CenterX - other.CenterX) <= reach.X + touching
                 && Math.Abs(CenterY - other.CenterY) <= reach.Y + touching;
@@ -241,7 +252,5 @@ namespace XNACS1Lib
             get { return Width / 2f; }
             set { Width = Height = 2f * value; }
         }
-
-        internal override Vector2 HalfExtents { get { return new Vector2(Radius, Radius); } }
     }
 }
