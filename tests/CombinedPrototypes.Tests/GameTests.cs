@@ -14,7 +14,7 @@ namespace CombinedPrototypes.Tests
         [InlineData(2, GameState.lv1, 20)]
         public void TitleScreenStartsTheModeUnderTheCursor(int downs, GameState state, int hearts)
         {
-            TestGame game = new TestGame();
+            TestGame game = TestGame.Start();
             Assert.Equal(GameState.start, game.State);
 
             game.ChooseMode(downs);
@@ -28,7 +28,7 @@ namespace CombinedPrototypes.Tests
         [Fact]
         public void StartPausesAndResumesALevel()
         {
-            TestGame game = new TestGame();
+            TestGame game = TestGame.Start();
             game.ChooseMode(0);
             game.Frame();
             game.Press(Keys.B);
@@ -52,7 +52,7 @@ namespace CombinedPrototypes.Tests
         [Fact]
         public void EachGoalLeadsThroughItsScreenToTheNext()
         {
-            TestGame game = new TestGame();
+            TestGame game = TestGame.Start();
             Assert.Equal("", XNACS1Base.TopStatus);
 
             game.ChooseMode(0);
@@ -84,7 +84,7 @@ namespace CombinedPrototypes.Tests
         [Fact]
         public void AMissingLevelFileIsReported()
         {
-            new TestGame(Path.GetTempPath());
+            TestGame.Start(Path.GetTempPath());
             Assert.StartsWith("Couldn't find file: ../../../level", XNACS1Base.TopStatus);
         }
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using CombinedPrototypes;
@@ -15,19 +17,27 @@ namespace CombinedPrototypes.Tests
     /// </summary>
     public class TestGame : Game1
     {
-        /// <summary>Started from the game's own output folder, or from the folder given.</summary>
-        public TestGame(string folder = null)
+        private static TestGame sGame;
+
+        /// <summary>
+        /// A new game, started from the game's own output folder or from the folder given. One
+        /// Game1 and its window serve every test, each starting its world anew.
+        /// </summary>
+        public static TestGame Start(string folder = null)
         {
+            sGame = sGame ?? new TestGame();
             // Game1 finds its level files three folders up from where it is started, which is
             // src/ when started from the game's own output folder.
             string output = AppContext.BaseDirectory;
             string repository = Path.GetFullPath(Path.Combine(output, "..", "..", "..", "..", ".."));
             string fromProject = Path.GetRelativePath(Path.Combine(repository, "tests", "CombinedPrototypes.Tests"), output);
             Directory.SetCurrentDirectory(folder ?? Path.Combine(repository, "src", fromProject));
+            XNACS1Primitive.AutoDrawSet.Clear();
             XNACS1Base.World.Paused = false;
             EchoToTopStatus("");
             GamePad.Update(new KeyboardState(), new GamePadState());
-            InitializeWorld();
+            sGame.InitializeWorld();
+            return sGame;
         }
 
         public void Frame(params Keys[] held)
@@ -61,9 +71,38 @@ namespace CombinedPrototypes.Tests
         /// <summary>Puts the hero on the goal of the level given and plays a frame.</summary>
         public void ReachGoal(string level)
         {
-            Item goal = (Item)typeof(Level).GetField("mGoal", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Level(level));
+            Item goal = Private<Item>(Level(level), "mGoal");
             Hero.Center = goal.Center;
             Frame();
+        }
+
+        /// <summary>Game1 on the practice level, its story closed; setup runs before the level starts.</summary>
+        public static TestGame Practice(Action<Level> setup = null)
+        {
+            TestGame game = Start();
+            setup?.Invoke(game.Level("mLevel99"));
+            game.ChooseMode(0);
+            game.Press(Keys.B);
+            return game;
+        }
+
+        /// <summary>Plays frames with the keys held until done, at most ten seconds of them.</summary>
+        public void HoldUntil(Func<bool> done, params Keys[] held)
+        {
+            for (int i = 0; i < 600 && !done(); i++)
+                Frame(held);
+            Assert.True(done());
+        }
+
+        /// <summary>What the game draws, bottom first.</summary>
+        public static IEnumerable<XNACS1Primitive> Shown
+        {
+            get { return XNACS1Primitive.AutoDrawSet.Where(shape => shape.Visible); }
+        }
+
+        public static T Private<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         public GameState State { get { return (GameState)Field<int>("mCurrentLevel"); } }
