@@ -47,6 +47,14 @@ namespace CombinedPrototypes.Tests
             Assert.False(pause.IsInAutoDrawSet());
             game.Hold(10, Keys.Up);
             Assert.Equal(frozen.Y + 6.5f, game.Hero.CenterY, 3);
+
+            // not between rooms
+            game.HoldUntil(() => game.Hero.CenterY <= 13.5f, Keys.Down);
+            game.HoldUntil(() => game.Hero.GetKeyNumber() == 1, Keys.Right);
+            game.HoldUntil(() => game.Hero.CenterY >= 28f, Keys.Up);
+            game.HoldUntil(() => game.Hero.InRoomTransition(), Keys.Left);
+            game.Press(Keys.Enter);
+            Assert.False(XNACS1Base.World.Paused);
         }
 
         [Fact]
@@ -56,7 +64,7 @@ namespace CombinedPrototypes.Tests
             Assert.Equal("", XNACS1Base.TopStatus);
 
             game.ChooseMode(0);
-            game.Frame();
+            game.Press(Keys.B);
             game.ReachGoal("mLevel99");
             Assert.Equal(GameState.end, game.State);
             game.Frame();
@@ -78,6 +86,7 @@ namespace CombinedPrototypes.Tests
                 Assert.True(game.Field<XNACS1Rectangle>(levels[i] + "Trans").IsInAutoDrawSet());
                 game.Press(Keys.Enter);
                 Assert.Equal(next[i], game.State);
+                Assert.False(XNACS1Base.World.Paused);
             }
         }
 

@@ -18,14 +18,6 @@ namespace CombinedPrototypes.Tests
     {
         private const float LeftWallFace = 4.765625f;
 
-        private static void GoThroughTheDoor(TestGame game)
-        {
-            Hero hero = game.Hero;
-            game.HoldUntil(() => hero.GetKeyNumber() == 1, Keys.Right);
-            game.HoldUntil(() => hero.CenterY >= 28f, Keys.Up);
-            game.HoldUntil(() => hero.GetCurrentRoom() == 1, Keys.Left);
-        }
-
         [Fact]
         public void TheHeroWalksAndWallsAndRoomsFollow()
         {
@@ -37,7 +29,7 @@ namespace CombinedPrototypes.Tests
             game.Hold(5, Keys.Left);
             Assert.Equal(LeftWallFace + hero.Radius, hero.CenterX, 3);
 
-            GoThroughTheDoor(game);
+            game.GoThroughTheDoor();
             game.Hold(5);
             Assert.Equal(new Vector2(-100f, 0f), XNACS1Base.World.WorldMin);
 
@@ -46,6 +38,12 @@ namespace CombinedPrototypes.Tests
             game.Hold(5);
             Assert.Equal(-100f, XNACS1Base.World.WorldMin.X);
             Assert.InRange(XNACS1Base.World.WorldMin.Y, 56.25f - 1.1f, 56.25f);
+
+            game.HoldUntil(() => hero.GetCurrentRoom() == 1 && hero.CenterY <= 28.6f, Keys.Down);
+            game.HoldUntil(() => hero.GetCurrentRoom() == 0, Keys.Right);
+            game.Hold(5);
+            Assert.Equal(0f, XNACS1Base.World.WorldMin.X);
+            Assert.Equal(0f, XNACS1Base.World.WorldMin.Y, 0.001);
         }
 
         [Fact]
@@ -63,6 +61,8 @@ namespace CombinedPrototypes.Tests
             game.HoldUntil(() => hero.CenterY <= 13.5f, Keys.Down);
             game.HoldUntil(() => hero.GetKeyNumber() == 1, Keys.Right);
             Assert.Equal("x 1", count.Label);
+            game.Hold(5);
+            Assert.Equal(1, hero.GetKeyNumber());
 
             game.HoldUntil(() => hero.CenterY >= 28f, Keys.Up);
             game.HoldUntil(() => hero.CenterX < 0f, Keys.Left);
@@ -123,6 +123,17 @@ namespace CombinedPrototypes.Tests
             Assert.True(aliens[0].VelocityX < 0f && aliens[0].CenterX + aliens[0].Radius < 95.3f);
             Assert.True(aliens[1].VelocityY < 0f && aliens[1].CenterY + aliens[1].Radius < 52.8f);
             Assert.True(aliens[2].VelocityX < 0f && aliens[2].CenterX + aliens[2].Radius <= 59.05f);
+        }
+
+        [Fact]
+        public void AHomingAlienWalksItsThreePatrolPoints()
+        {
+            TestGame game = TestGame.Practice();
+            Alien alien = game.Level("mLevel99").GetAliens(1).AllAliens().Single();
+            game.GoThroughTheDoor();
+
+            foreach (Vector2 point in new[] { new Vector2(-85f, 40f), new Vector2(-70f, 28f), new Vector2(-85f, 15f) })
+                game.HoldUntil(() => Vector2.Distance(alien.Center, point) < 1f);
         }
 
         [Fact]
@@ -192,6 +203,19 @@ namespace CombinedPrototypes.Tests
         }
 
         [Fact]
+        public void TwentyHeartsTakeTwoRows()
+        {
+            TestGame game = TestGame.Start();
+            game.ChooseMode(2);
+            List<Heart> hearts = TestGame.Private<List<Heart>>(game.Field<HeartSet>("mHearts"), "mHearts");
+
+            Assert.Equal(new Vector2(5.1f, 54.25f), hearts[0].Center, new Near(0.001f));
+            Assert.Equal(new Vector2(5.1f + 9 * 2.1f, 54.25f), hearts[9].Center, new Near(0.001f));
+            Assert.Equal(new Vector2(5.1f, 54.25f - 2.1f), hearts[10].Center, new Near(0.001f));
+            Assert.Equal(new Vector2(5.1f + 9 * 2.1f, 54.25f - 2.1f), hearts[19].Center, new Near(0.001f));
+        }
+
+        [Fact]
         public void BlocksStopOrMoveWithTheHero()
         {
             TestGame game = TestGame.Practice();
@@ -232,6 +256,8 @@ namespace CombinedPrototypes.Tests
 
             hero.Center = new Vector2(70f, restricted.CenterY + 0.5f);
             game.Hold(15, Keys.Right);
+            game.Frame();
+            game.Hold(8, Keys.Right); // the push starts again
             Assert.Equal(start, restricted.Center);
             game.Hold(30, Keys.Right);
             Assert.Equal(start.X + 6f, restricted.CenterX, 3);
@@ -256,7 +282,7 @@ namespace CombinedPrototypes.Tests
             Alien alien = level.GetAliens(1).AllAliens().Single();
             Vector2 blockStart = block.Center;
 
-            GoThroughTheDoor(game);
+            game.GoThroughTheDoor();
             Vector2 cameIn = hero.Center;
             game.Hold(10);
             game.HoldUntil(() => hero.GetBlockStatus(), Keys.Left, Keys.X);

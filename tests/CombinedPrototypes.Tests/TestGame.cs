@@ -86,6 +86,14 @@ namespace CombinedPrototypes.Tests
             return game;
         }
 
+        /// <summary>On the practice level: takes the key and walks through the door into room 1.</summary>
+        public void GoThroughTheDoor()
+        {
+            HoldUntil(() => Hero.GetKeyNumber() == 1, Keys.Right);
+            HoldUntil(() => Hero.CenterY >= 28f, Keys.Up);
+            HoldUntil(() => Hero.GetCurrentRoom() == 1, Keys.Left);
+        }
+
         /// <summary>Plays frames with the keys held until done, at most ten seconds of them.</summary>
         public void HoldUntil(Func<bool> done, params Keys[] held)
         {
