@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Reflection;
-using CombinedPrototypes;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using XNACS1Lib;
