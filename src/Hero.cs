@@ -49,7 +49,7 @@ namespace CombinedPrototypes
 
         private HeroState CurrentHeroState;
 
-        Vector2 mLastInput;
+        Vector2 mLastInput = new Vector2(1,1);
         private Vector2 mShotPos;
 
         private int mNumHearts;
@@ -164,10 +164,10 @@ namespace CombinedPrototypes
             }
 
             // Read after movement, so a new shot travels in the most recent non-zero stick
-            // direction; before any stick input this is the zero vector.
+            // direction; before any stick input it is (1,1).
             m_lastInput = LastInput();
             //check if the hero's shot hit an alien
-			try {
+			if (m_shot != null) {
 				foreach (var alien in aliens.AllAliens()) {
 					m_alienShot = m_shot.Collided(alien);
 					if (m_alienShot) {
@@ -178,9 +178,10 @@ namespace CombinedPrototypes
 						m_shotCounter = SHOTRANGE;
 						alien.ShotUpdate (m_alienShot);
 						m_alienShot = false;
+						// The shot is gone, so it hits no other alien.
+						break;
 					}
 				}
-			} catch (NullReferenceException) {
 			}
 
 

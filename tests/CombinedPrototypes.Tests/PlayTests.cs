@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -76,6 +78,10 @@ namespace CombinedPrototypes.Tests
             TestGame game = TestGame.Practice(level => level.AddAlien(0, 2, 1, "horizontal"));
             Hero hero = game.Hero;
             LinearAlien alien = (LinearAlien)game.Level("mLevel99").GetAliens(0).AllAliens().Single();
+            game.Hold(16);
+
+            game.Frame(Keys.A); // before the stick was ever moved
+            Assert.Equal(Vector2.Normalize(new Vector2(1f, 1f)), TestGame.Private<Shot>(hero, "m_shot").VelocityDirection, new Near(0.001f));
             game.Hold(15);
 
             game.Frame(Keys.Up);
@@ -90,6 +96,7 @@ namespace CombinedPrototypes.Tests
             game.Frame();
             Assert.Null(TestGame.Private<Shot>(hero, "m_shot"));
 
+            hero.Center = alien.Center - new Vector2(10f, 0f);
             game.Frame(Keys.Right);
             game.Frame(Keys.A);
             game.HoldUntil(() => alien.getShotStatus());
@@ -102,7 +109,12 @@ namespace CombinedPrototypes.Tests
             Assert.True(TestGame.Private<FrozenGraphic>(alien, "stunAnimation").Visible);
 
             hero.Center = new Vector2(8f, 40f);
+            int thrown = 0;
+            EventHandler<FirstChanceExceptionEventArgs> count = (sender, e) => thrown++;
+            AppDomain.CurrentDomain.FirstChanceException += count;
             game.Hold(90);
+            AppDomain.CurrentDomain.FirstChanceException -= count;
+            Assert.Equal(0, thrown); // no shot in flight is no error
             Assert.False(alien.getShotStatus());
             Assert.NotEqual(frozen, alien.Center);
         }
