@@ -20,13 +20,14 @@ namespace CombinedPrototypes
 
         public override void update()
         {
-            // Velocity is set only while below center; travel continues after that, so the canvas
-            // is not stopped at the center here.
+            // The canvas travels only while below center, so it stops there.
             if (mScrollingCanvas.CenterY < Center.Y)
             {
                 mScrollingCanvas.ShouldTravel = true;
-                mScrollingCanvas.VelocityY = 0.1f;
+                mScrollingCanvas.Velocity = new Vector2(0f, 0.1f);
             }
+            else
+                mScrollingCanvas.ShouldTravel = false;
             // Start hides the canvas and marks the screen ready for the caller to move on.
             if (XNACS1Base.GamePad.ButtonStartClicked())
             {

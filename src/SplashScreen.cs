@@ -27,7 +27,7 @@ namespace CombinedPrototypes
         private Vector2 mTutorialPos;
         private Vector2 mNormalPos;
         private Vector2 mKelvinPos;
-        private XNACS1Rectangle mCursor;
+        protected XNACS1Rectangle mCursor;
         private const int DEFAULTTIMER = 10;
         private bool mCursorMoved;
         private int mCursorTimer;
@@ -51,6 +51,8 @@ namespace CombinedPrototypes
             mKelvinPos = new Vector2(42, 14.2f);
             mCursor = new XNACS1Rectangle(mTutorialPos, 5, 5);
             mCursor.Texture = "saucer";
+            // Hidden with the screen until StartSplashScreen adds it.
+            mCursor.RemoveFromAutoDrawSet();
             mCursorMoved = false;
             mCursorTimer = 0;
         }
@@ -150,8 +152,7 @@ namespace CombinedPrototypes
             return mStarted; 
         }
         /// <summary>
-        /// Cursor debounce and mode choice are left as they were, and the cursor stays in the draw
-        /// set.
+        /// Cursor debounce and mode choice are left as they were, and the cursor is not touched.
         /// </summary>
         public void Reset()
         {

@@ -16,6 +16,8 @@ namespace CombinedPrototypes
 
         public override void update()
         {
+            // StartSplashScreen shows the title's cursor, which a transition has no use for.
+            mCursor.RemoveFromAutoDrawSet();
             if (XNACS1Base.GamePad.ButtonStartClicked())
             {
                 mReady = true;

@@ -65,10 +65,12 @@ namespace CombinedPrototypes.Tests
 
             game.ChooseMode(0);
             game.Press(Keys.B);
+            Assert.DoesNotContain(TestGame.Shown, shape => shape.Texture == "saucer");
             game.ReachGoal("mLevel99");
             Assert.Equal(GameState.end, game.State);
             game.Frame();
             Assert.True(game.Field<XNACS1Rectangle>("mLevel99Trans").IsInAutoDrawSet());
+            Assert.DoesNotContain(TestGame.Shown, shape => shape.Texture == "saucer");
             game.Press(Keys.Enter);
             Assert.Equal(GameState.start, game.State);
 
@@ -88,6 +90,23 @@ namespace CombinedPrototypes.Tests
                 Assert.Equal(next[i], game.State);
                 Assert.False(XNACS1Base.World.Paused);
             }
+        }
+
+        [Fact]
+        public void TheScrollingScreenRisesToTheCentreAndWaits()
+        {
+            TestGame game = TestGame.Start();
+            SplashScreen screen = game.Field<SplashScreen>("mEndTrans");
+            screen.GetType().GetMethod("StartScrollingTransition").Invoke(screen, null);
+            XNACS1Rectangle canvas = TestGame.Private<XNACS1Rectangle>(screen, "mScrollingCanvas");
+
+            for (int i = 0; i < 400; i++)
+            {
+                screen.update();
+                game.Frame();
+            }
+            Assert.Equal(screen.Center.X, canvas.CenterX);
+            Assert.InRange(canvas.CenterY, screen.CenterY, screen.CenterY + 0.1f);
         }
 
         [Fact]
