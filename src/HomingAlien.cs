@@ -248,23 +248,23 @@ namespace CombinedPrototypes
             mWorldMaxY = north;
             mWorldMinY = south;
 
-            // Each side flips only its own velocity part. An alien still outside a bound on the
-            // next frame flips back, so it can stay stuck at an edge.
+            // Each side turns only its own velocity part back inside, so an alien still outside a
+            // bound on the next frame keeps heading in.
             if (Center.X + Radius > mWorldMaxX)
             {
-                VelocityX = -VelocityX;
+                VelocityX = -Math.Abs(VelocityX);
             }
             if (Center.X - Radius < mWorldMinX)
             {
-                VelocityX = -VelocityX;
+                VelocityX = Math.Abs(VelocityX);
             }
             if (Center.Y + Radius > mWorldMaxY)
             {
-                VelocityY = -VelocityY;
+                VelocityY = -Math.Abs(VelocityY);
             }
             if (Center.Y - Radius < mWorldMinY)
             {
-                VelocityY = -VelocityY;
+                VelocityY = Math.Abs(VelocityY);
             }
         }
 
@@ -424,12 +424,16 @@ namespace CombinedPrototypes
         public override void Reset()
         {
             Center = mInitialPos;
+            // A chase cut short, even by a freeze, ends at the patrol speed, as a timed-out one does.
+            if (mCurrentState == AIState.Chasing
+                || mCurrentState == AIState.Frozen && mPreviousState == AIState.Chasing)
+                Speed = 0.25f;
             mCurrentState = mInitialState;
-            // Aims for point two for both kinds of alien; for a random-bounce alien this is (0,
-            // 0), which changes its velocity direction.
+            // Aims for point two; a random-bounce alien has no points and keeps its heading.
             mTargetPosition = mPointTwo;
 
-            ComputeNewDirection();
+            if (mCurrentState != AIState.Patrol)
+                ComputeNewDirection();
 
             Texture = "floater";
 

@@ -90,8 +90,8 @@ namespace CombinedPrototypes
                     mCurrentState = AIState.Patrol;
                     mInitialState = AIState.Patrol;
                     break;
-                // Random aliens get no starting velocity here, so they stand still until the first
-                // turn roll or a wake-up sets a speed.
+                // Random aliens get no velocity here, so they set off on the default heading at
+                // Alien's speed until the first turn roll.
                 case "random":
                     mPreviousState = AIState.Random;
                     mCurrentState = AIState.Random;
@@ -353,22 +353,22 @@ namespace CombinedPrototypes
             //reflect horizontally
             if (Center.X + Radius > mWorldMaxX)
             {
-                // Velocity is only negated, not clamped back inside, so an alien that is still
-                // past a bound next frame flips again.
-                VelocityX = -VelocityX;
+                // Velocity is turned back inside, not clamped, so an alien that is still past a
+                // bound next frame keeps heading in.
+                VelocityX = -Math.Abs(VelocityX);
             }
             if (Center.X - Radius < mWorldMinX)
             {
-                VelocityX = -VelocityX;
+                VelocityX = Math.Abs(VelocityX);
             }
             //reflect Vertically
             if (Center.Y + Radius > mWorldMaxY)
             {
-                VelocityY = -VelocityY;
+                VelocityY = -Math.Abs(VelocityY);
             }
             if (Center.Y - Radius < mWorldMinY)
             {
-                VelocityY = -VelocityY;
+                VelocityY = Math.Abs(VelocityY);
             }
         }
 

@@ -127,14 +127,22 @@ namespace CombinedPrototypes.Tests
                 level.AddAlien(0, 13, 3, "horizontal"); // toward the right wall
                 level.AddAlien(0, 2, 6, "vertical");    // toward the top
                 level.AddAlien(0, 7, 5, "horizontal");  // toward the stationary block
+                level.AddAlien(0, 2, 6, "horizontal");  // past the right bound, see below
+                level.AddAlien(0, 7, 7, "homing");
             });
             List<Alien> aliens = game.Level("mLevel99").GetAliens(0).AllAliens();
+            aliens[3].Center = new Vector2(95.3f, 30f);
+            aliens[4].Center = new Vector2(94.8f, 45f);
+            aliens[4].VelocityDirection = new Vector2(-1f, 0f);
 
             game.Hold(30);
 
             Assert.True(aliens[0].VelocityX < 0f && aliens[0].CenterX + aliens[0].Radius < 95.3f);
             Assert.True(aliens[1].VelocityY < 0f && aliens[1].CenterY + aliens[1].Radius < 52.8f);
             Assert.True(aliens[2].VelocityX < 0f && aliens[2].CenterX + aliens[2].Radius <= 59.05f);
+            // past a bound, an alien heads back in
+            Assert.True(aliens[3].CenterX < 95.3f - 5f);
+            Assert.True(aliens[4].CenterX < 94.8f - 5f);
         }
 
         [Fact]
@@ -184,6 +192,13 @@ namespace CombinedPrototypes.Tests
             game.HoldUntil(() => alien.Texture == "floater", Keys.Right);
             Assert.Equal(0.25f, alien.Speed);
             Assert.Equal(3, hero.GetNumLives());
+
+            // a chase cut short by Y
+            hero.Center = alien.Center + new Vector2(8f, 0f);
+            game.HoldUntil(() => alien.Texture == "floaterDirectional");
+            game.Frame(Keys.Y);
+            Assert.Equal(0.25f, alien.Speed);
+            Assert.True(Vector2.Dot(alien.VelocityDirection, Vector2.Normalize(-alien.Center)) < 0.99f); // not for (0, 0)
         }
 
         [Fact]
