@@ -393,10 +393,12 @@ namespace CombinedPrototypes
 
         /// <summary>
         /// Blocks compare equal when their centres match exactly, so two blocks at one spot are
-        /// equal. Any float drift makes them unequal.
+        /// equal. Any float drift makes them unequal. A null block equals only null.
         /// </summary>
         public static bool operator ==(Block LHS, Block RHS)
         {
+            if ((object)LHS == null || (object)RHS == null)
+                return (object)LHS == (object)RHS;
             return LHS.Center == RHS.Center;
         }
 

@@ -177,6 +177,7 @@ namespace CombinedPrototypes
                         hero.Center = mHeroPosition;
                         Center = tempCenter;
                         mCurrentBlockState = RestrictedBlockState.stationary;
+                        mWaitUpdates = mStartingUpdates;
                         ShouldTravel = false;
                         return;
                     }
@@ -186,6 +187,7 @@ namespace CombinedPrototypes
                         hero.Center = mHeroPosition;
                         Center = tempCenter;
                         mCurrentBlockState = RestrictedBlockState.stationary;
+                        mWaitUpdates = mStartingUpdates;
                         ShouldTravel = false;
                         return;
                     }

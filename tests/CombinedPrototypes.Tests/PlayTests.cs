@@ -249,6 +249,7 @@ namespace CombinedPrototypes.Tests
             Hero hero = game.Hero;
             List<Block> blocks = game.Level("mLevel99").GetBlocks(0).AllBlocks();
             Block stationary = blocks[0], movable = blocks[1];
+            Assert.True(stationary != null && !(null == movable));
 
             hero.Center = new Vector2(50f, stationary.CenterY);
             game.Hold(20, Keys.Right);
@@ -275,10 +276,16 @@ namespace CombinedPrototypes.Tests
         [Fact]
         public void ARestrictedBlockSlidesOneLengthAndLocksUnlessAWallStopsIt()
         {
-            TestGame game = TestGame.Practice(level => level.AddBlock(0, 14, 1, "restricted"));
+            TestGame game = TestGame.Practice(level =>
+            {
+                level.AddBlock(0, 14, 1, "restricted");
+                level.AddBlock(0, 4, 6, "restricted");
+                level.AddAlien(0, 8, 1, "sleeping");
+            });
             Hero hero = game.Hero;
             List<Block> blocks = game.Level("mLevel99").GetBlocks(0).AllBlocks();
-            Block restricted = blocks[2], atTheWall = blocks[3];
+            Block restricted = blocks[2], atTheWall = blocks[3], blocked = blocks[4];
+            Alien sleeper = game.Level("mLevel99").GetAliens(0).AllAliens().Single();
             Vector2 start = restricted.Center;
 
             hero.Center = new Vector2(70f, restricted.CenterY + 0.5f);
@@ -297,6 +304,17 @@ namespace CombinedPrototypes.Tests
             game.Hold(40, Keys.Right);
             Assert.Equal(start, atTheWall.Center);
             Assert.Equal("stationaryBlockLit", atTheWall.Texture);
+
+            // an alien in the way stops the slide; a push held on slides it once the alien is gone
+            start = blocked.Center;
+            Vector2 asleep = sleeper.Center;
+            sleeper.Center = start + new Vector2(3f, 5f);
+            hero.Center = new Vector2(start.X - 6f, start.Y + 0.5f);
+            game.Hold(30, Keys.Right);
+            Assert.Equal(start, blocked.Center);
+            sleeper.Center = asleep;
+            game.Hold(30, Keys.Right);
+            Assert.Equal(start.X + 6f, blocked.CenterX, 3);
         }
 
         [Fact]
