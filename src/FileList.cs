@@ -50,8 +50,10 @@ namespace CombinedPrototypes
                 mFiles.AddLast(f);
             }
 
-            // Throws when files is empty, so an empty Levels folder fails here.
-            mFiles.ElementAt(0).SetSelected(true);
+            // An empty Levels folder gives an empty list with nothing selected.
+            if (mFiles.Count != 0)
+                mFiles.ElementAt(0).SetSelected(true);
+            mCurrentSelected = 0;
             mCursor.AddToAutoDrawSet();
         }
 
@@ -106,7 +108,9 @@ namespace CombinedPrototypes
         /// <returns>The file path of selected file</returns>
         public String GetSelectedFileName()
         {
-            // Throws if the list is empty.
+            // An empty list has no file to give, so the name is empty, as LoadFile's after a Reset.
+            if (mFiles.Count == 0)
+                return "";
             return mFiles.ElementAt(mCurrentSelected).GetFileName();
         }
 

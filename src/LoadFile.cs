@@ -186,8 +186,8 @@ namespace CombinedPrototypes
             mToMenu = false;
             mReady = false;
             mStarted = false;
-            // mCurrentSelected is not reset here, so the next Start begins at the index selected
-            // before.
+            // The list starts again at its first entry, whatever the files are next time.
+            mCurrentSelected = 0;
             FileName = "";
             mFiles.Reset();
         }

@@ -417,6 +417,15 @@ namespace CombinedPrototypes.Tests
             Pad(chooser, 1, Keys.B);
             Assert.True(chooser.isReady());
             Assert.True(chooser.toMenu());
+
+            // an empty Levels folder
+            Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(folder, "empty", "Levels")).Parent.FullName);
+            LoadFile empty = new LoadFile(new Vector2(50f, 28f), 100f, 56f);
+            empty.Start();
+            Pad(empty, 12, Keys.Down);
+            Pad(empty, 1, Keys.Enter);
+            Assert.True(empty.isReady());
+            Assert.Equal("", empty.GetSelectedFile());
         }
 
         /// <summary>Holds a key for a frame, then lets go for the frames given less one.</summary>
