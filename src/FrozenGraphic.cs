@@ -79,7 +79,7 @@ namespace CombinedPrototypes
             if(mCurrentTimer <= 50)
             {
                 // Alternates every frame, odd hidden and even shown, which gives the blink.
-                if(mCurrentTimer % 2 == 1)
+                if(mCurrentTimer % 2 != 0)
                 {
                     Visible = false;
                 }

@@ -43,7 +43,7 @@ namespace CombinedPrototypes
             float y = 2;
 
             // each row of hearts
-            for (int j = 0; j <= Size%ROWWIDTH + 1; j++)
+            for (int j = 0; j <= Size/ROWWIDTH + 1; j++)
             {
                 int startPos = j * ROWWIDTH;
 
