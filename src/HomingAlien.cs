@@ -425,9 +425,7 @@ namespace CombinedPrototypes
         {
             Center = mInitialPos;
             // A chase cut short, even by a freeze, ends at the patrol speed, as a timed-out one does.
-            if (mCurrentState == AIState.Chasing
-                || mCurrentState == AIState.Frozen && mPreviousState == AIState.Chasing)
-                Speed = 0.25f;
+            Speed = 0.25f;
             mCurrentState = mInitialState;
             // Aims for point two; a random-bounce alien has no points and keeps its heading.
             mTargetPosition = mPointTwo;
